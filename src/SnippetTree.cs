@@ -140,13 +140,9 @@ namespace Welririx.Core.Snippets
             return result;
         }
 
-        /// <summary>
-        /// Key 0 is passed here; PopulateCategoriesAndSnippets maps it to parent 1 when it loads
-        /// subcategories.
-        /// </summary>
         private Result PopulateRootNode(string parentNodeID)
         {
-            return PopulateCategoriesAndSnippets(0, parentNodeID);
+            return PopulateCategoriesAndSnippets(1, parentNodeID);
         }
 
         private Result AddCategoryToTree(Category category, string parentNodeID)

@@ -1,0 +1,3 @@
+<%@ Page Language="C#" Inherits="Welririx.Core.Snippets.CreateSnippetPage" %>
+<wx:EditBox ID="NameEditBox" Binding="Snippet.Name" runat="server" />
+<wx:EditBox ID="DescriptionBox" Binding="Snippet.Description" runat="server" />
