@@ -82,6 +82,19 @@ namespace Welririx.Core.Snippets.Tests
 			return Node(nodeId).Controls.OfType<TreeNodeWeb>().Select(node => node.NodeId + " " + node.Text).ToArray();
 		}
 
+		protected bool SaveEnabled
+		{
+			get { return !((Button) m_applet.FindControl("SaveButton")).Disabled; }
+		}
+
+		/// <summary>
+		/// The user control that SwapView loaded into the active applet's SnippetView.
+		/// </summary>
+		protected UserControlContainer SnippetView
+		{
+			get { return (UserControlContainer) m_applet.Active.FindControl("SnippetView"); }
+		}
+
 		protected string[] Menu(string nodeId)
 		{
 			return Node(nodeId).Controls.OfType<MenuCommand>().Select(command => command.Handler).ToArray();
