@@ -1,18 +1,19 @@
 using System;
-using System.Collections;
 using Welririx.Core;
-using Welririx.Core.Business;
-using Welririx.Core.Data;
 
 namespace Welririx.Core.Snippets
 {
 	/// <summary>
 	/// The subcategories of one category.
 	/// </summary>
-	public class CategoryCollection : CollectionBase, IComponent
+	public class CategoryCollection : SnippetsCollection
 	{
 		private int m_parentCategory = 0;
-		private string m_orderBy = "category_key";
+
+		public CategoryCollection()
+		{
+			m_orderBy = "category_key";
+		}
 
 		/// <summary>
 		/// The key of the category whose subcategories Load reads.
@@ -21,11 +22,6 @@ namespace Welririx.Core.Snippets
 		{
 			get { return m_parentCategory; }
 			set { m_parentCategory = value; }
-		}
-
-		public void SetOrderBy(string column, OrderByDirection direction)
-		{
-			m_orderBy = column + ((direction == OrderByDirection.Descending) ? " DESC" : " ASC");
 		}
 
 		public Result Load()
@@ -37,16 +33,6 @@ namespace Welririx.Core.Snippets
 				category.Read(record);
 				InnerList.Add(category);
 			}, null, m_parentCategory);
-		}
-
-		public Result Update()
-		{
-			Result result = Result.Success;
-			foreach (Category category in InnerList)
-			{
-				result += category.Update();
-			}
-			return result;
 		}
 	}
 }

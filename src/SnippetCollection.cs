@@ -1,21 +1,16 @@
 using System;
-using System.Collections;
 using Welririx.Core;
-using Welririx.Core.Business;
-using Welririx.Core.Data;
 
 namespace Welririx.Core.Snippets
 {
 	/// <summary>
 	/// The snippets filed under one category.
 	/// </summary>
-	public class SnippetCollection : CollectionBase, IComponent
+	public class SnippetCollection : SnippetsCollection
 	{
-		private string m_orderBy = "snippet_key";
-
-		public void SetOrderBy(string column, OrderByDirection direction)
+		public SnippetCollection()
 		{
-			m_orderBy = column + ((direction == OrderByDirection.Descending) ? " DESC" : " ASC");
+			m_orderBy = "snippet_key";
 		}
 
 		public Result Load(Category category)
@@ -27,16 +22,6 @@ namespace Welririx.Core.Snippets
 				snippet.Read(record);
 				InnerList.Add(snippet);
 			}, null, category.CategoryKey);
-		}
-
-		public Result Update()
-		{
-			Result result = Result.Success;
-			foreach (Snippet snippet in InnerList)
-			{
-				result += snippet.Update();
-			}
-			return result;
 		}
 	}
 }

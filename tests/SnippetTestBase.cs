@@ -16,6 +16,8 @@ namespace Welririx.Core.Snippets.Tests
 	/// </summary>
 	public abstract class SnippetTestBase
 	{
+		private const string m_connection = "Host=localhost;Database=snippets;Username=snippets;Password=snippets";
+
 		protected VisualApplet m_applet;
 
 		protected SnippetTestBase()
@@ -25,7 +27,7 @@ namespace Welririx.Core.Snippets.Tests
 
 		protected static void Sql(string sql, params object[] values)
 		{
-			using (NpgsqlConnection connection = new NpgsqlConnection("Host=localhost;Database=snippets;Username=snippets;Password=snippets"))
+			using (NpgsqlConnection connection = new NpgsqlConnection(m_connection))
 			using (NpgsqlCommand command = new NpgsqlCommand(sql, connection))
 			{
 				for (int i = 0; i < values.Length; i++)
@@ -39,7 +41,7 @@ namespace Welririx.Core.Snippets.Tests
 
 		protected static object Scalar(string sql)
 		{
-			using (NpgsqlConnection connection = new NpgsqlConnection("Host=localhost;Database=snippets;Username=snippets;Password=snippets"))
+			using (NpgsqlConnection connection = new NpgsqlConnection(m_connection))
 			using (NpgsqlCommand command = new NpgsqlCommand(sql, connection))
 			{
 				connection.Open();
