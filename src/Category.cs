@@ -94,6 +94,16 @@ namespace Welririx.Core.Snippets
 			return SnippetsDatabase.Run("DELETE FROM category WHERE category_key = @p0", null, NotFound(), m_categoryKey);
 		}
 
+		/// <summary>
+		/// Fails when the given category is this one or lies below it, where this one can't move.
+		/// </summary>
+		public Result CheckNewParent(Category parent)
+		{
+			return SnippetsDatabase.Run("WITH RECURSIVE below (category_key) AS (SELECT @p0 UNION SELECT category.category_key FROM category JOIN below ON category.parent_key = below.category_key) " +
+				"SELECT 1 WHERE @p1 NOT IN (SELECT category_key FROM below)", record => { },
+				String.Format("Category {0} can't move under itself or under a category it holds.", m_categoryKey), m_categoryKey, parent.CategoryKey);
+		}
+
 		internal void Read(IDataRecord record)
 		{
 			m_categoryKey = record.GetInt32(0);

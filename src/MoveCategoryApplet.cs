@@ -70,7 +70,7 @@ namespace Welririx.Core.Snippets
 			snippetTree.ShowContextMenu = false;
 			snippetTree.ShowSnippets = false;
 			// An empty string is passed where SnippetApplet passes its family field.
-			result = snippetTree.CreateSnippetTree(string.Empty, parentNode.NodeId );
+			result += snippetTree.CreateSnippetTree(string.Empty, parentNode.NodeId );
 
             return result;
         }
@@ -167,6 +167,7 @@ namespace Welririx.Core.Snippets
 					Category parentCategory = (Category)NewComponent( m_CategoryMoniker);
 					parentCategory.CategoryKey = parentCategoryKey;
 					result = parentCategory.LoadByKey();
+					result += category.CheckNewParent(parentCategory);
 					
 					if ( result.IsSuccess )
 					{
@@ -179,7 +180,7 @@ namespace Welririx.Core.Snippets
 						{
 							// The dialog closes only after the update succeeds; otherwise the
 							// failed result is returned and it stays open.
-							return CloseModalView(false);
+							return CloseModalView(true);
 						}
 					}
 				}

@@ -85,7 +85,7 @@ namespace Welririx.Core.Snippets
 
 			// The root node ID is kept so that RefreshSnippetTree can rebuild the whole tree from
 			// the same root.
-			result = snippetTree.CreateSnippetTree(m_productFamily, parentNode.NodeId );
+			result += snippetTree.CreateSnippetTree(m_productFamily, parentNode.NodeId );
 
 			m_parentNodeID = parentNode.NodeId;
 

@@ -167,16 +167,16 @@ namespace Welririx.Core.Snippets
                 node.IconUrl = m_categoryIconUrl;
 
                 SnippetCollection snippets = m_component.Invoke("Welririx.Core.Snippets.SnippetCollection") as SnippetCollection;
+                CategoryCollection subcategories = m_component.Invoke("Welririx.Core.Snippets.CategoryCollection") as CategoryCollection;
                 DBOperativeCollection operatives = new DBOperativeCollection();
-                // Snippets are loaded only to decide whether the node shows an expander; a failed
-                // load just hides it and does not fail the whole result.
-                Result snippetsResult = snippets.Load(category);
+                // Snippets and subcategories are loaded only to decide whether the node shows an
+                // expander; a failed load just hides it and does not fail the whole result.
+                subcategories.ParentCategory = category.CategoryKey;
+                Result snippetsResult = snippets.Load(category) + subcategories.Load();
 
                 if (snippetsResult.IsSuccess)
                 {
-                    // Only the category's own snippets are counted, so a category holding only
-                    // subcategories is shown without an expander.
-                    node.MightHaveChildren = snippets.Count > 0;
+                    node.MightHaveChildren = snippets.Count > 0 || subcategories.Count > 0;
                 }
                 else
                 {

@@ -12,13 +12,14 @@ namespace Welririx.Core.Snippets.Tests
 		[Fact]
 		public void BrowseListsSubcategoriesAndSnippetsByNameWithMenus()
 		{
-			Sql("INSERT INTO category (parent_key, name) VALUES (1, 'Beta'), (1, 'Alpha'), (3, 'Gamma');" +
+			Sql("INSERT INTO category (parent_key, name) VALUES (1, 'Beta'), (1, 'Alpha'), (3, 'Gamma'), (2, 'Delta');" +
 				"INSERT INTO snippet (category_key, name) VALUES (1, 'Zed'), (1, 'Mid'), (3, 'Loop');");
 			Open();
 
 			Assert.Equal(new[] { "CategoryKey_3 Alpha", "CategoryKey_2 Beta", "SnippetKey_2 Mid", "SnippetKey_1 Zed" }, Children("Root"));
 			Assert.Equal(new[] { "OnAddCategory", "OnAddSnippet", "OnDeleteCategory", "OnMoveCategory" }, Menu("CategoryKey_3"));
 			Assert.Equal(new[] { "OnDeleteSnippet" }, Menu("SnippetKey_2"));
+			Assert.True(Node("CategoryKey_2").MightHaveChildren);
 
 			Assert.True(Raise("PopulateNodeChildren", "CategoryKey_3").IsSuccess);
 			Assert.Equal(new[] { "CategoryKey_4 Gamma", "SnippetKey_3 Loop" }, Children("CategoryKey_3"));
@@ -124,7 +125,7 @@ namespace Welririx.Core.Snippets.Tests
 		[Fact]
 		public void MoveCategoryTakesTheSelectedCategoryAsParent()
 		{
-			Sql("INSERT INTO category (parent_key, name) VALUES (1, 'Moved'), (1, 'Target');" +
+			Sql("INSERT INTO category (parent_key, name) VALUES (1, 'Moved'), (1, 'Target'), (2, 'Inner');" +
 				"INSERT INTO snippet (category_key, name) VALUES (1, 'Hidden')");
 			Open();
 
@@ -135,6 +136,9 @@ namespace Welririx.Core.Snippets.Tests
 
 			Assert.True(Raise("OnNodeSelected", "Root").IsSuccess);
 			Assert.True(Raise("OnNodeSelected", "SnippetKey_1").IsSuccess);
+			Assert.True(Raise("OnNodeSelected", "CategoryKey_2").HasFailed);
+			Raise("PopulateNodeChildren", "CategoryKey_2");
+			Assert.True(Raise("OnNodeSelected", "CategoryKey_4").HasFailed);
 			Assert.IsType<MoveCategoryApplet>(m_applet.Active);
 			Assert.Equal(1, Scalar("SELECT parent_key FROM category WHERE category_key = 2"));
 
