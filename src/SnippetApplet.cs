@@ -239,7 +239,6 @@ namespace Welririx.Core.Snippets
             Result result = Result.Success;
 			
 			TreeSelectionState selectionState = (TreeSelectionState) GetControlValue(m_snippetTreeID);			
-			string actionId = selectionState.ActionNodeId;
 
             // Every node that is not a snippet is treated as a category.
             if (!SnippetTree.IsSnippetNode(selectionState))

@@ -168,7 +168,6 @@ namespace Welririx.Core.Snippets
 
                 SnippetCollection snippets = m_component.Invoke("Welririx.Core.Snippets.SnippetCollection") as SnippetCollection;
                 CategoryCollection subcategories = m_component.Invoke("Welririx.Core.Snippets.CategoryCollection") as CategoryCollection;
-                DBOperativeCollection operatives = new DBOperativeCollection();
                 // Snippets and subcategories are loaded only to decide whether the node shows an
                 // expander; a failed load just hides it and does not fail the whole result.
                 subcategories.ParentCategory = category.CategoryKey;
@@ -249,8 +248,6 @@ namespace Welririx.Core.Snippets
 
                 if (result.IsSuccess && this.m_showSnippets)
                 {
-                    MenuCommandCollection snippetContextMenuCommands = new MenuCommandCollection();
-                    snippetContextMenuCommands.Add(new MenuCommand("Delete Snippet", "OnDeleteSnippet"));
                     // Sorting again by name keeps the on-screen order alphabetical whatever order
                     // the collection returns.
                     var sortedSnippets = from s in snippetCollection.Cast<Snippet>() orderby s.Name select s;

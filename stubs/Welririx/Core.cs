@@ -62,13 +62,6 @@ namespace Welririx.Core.Descriptors
 
 namespace Welririx.Core.Data
 {
-	/// <summary>
-	/// Stand-in: SnippetTree creates one and uses it no further.
-	/// </summary>
-	public class DBOperativeCollection
-	{
-	}
-
 	public enum OrderByDirection
 	{
 		Ascending,
