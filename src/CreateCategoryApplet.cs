@@ -124,20 +124,20 @@ namespace Welririx.Core.Snippets
         public Result SaveData()
         {
             // This is the component bound to the form through the "Category" entry added in
-            // InitView; the local below is the parent loaded by key.
-            Category Category = (Category) this.CompList.GetByID(CreateCategoryApplet.m_CategoryBind);
+            // InitView; parentCategory is the parent loaded by key.
+            Category newCategory = (Category) this.CompList.GetByID(CreateCategoryApplet.m_CategoryBind);
             Result result = Result.Success;
 
-            Category category = (Category) NewComponent( CreateCategoryApplet.m_CategoryMoniker );
-            category.CategoryKey = this.m_categoryKey;
+            Category parentCategory = (Category) NewComponent( CreateCategoryApplet.m_CategoryMoniker );
+            parentCategory.CategoryKey = this.m_categoryKey;
             // The parent must load first; if it fails nothing is added and the dialog stays open.
-            result += category.LoadByKey();
+            result += parentCategory.LoadByKey();
 
             if (result.IsSuccess)
             {
-                Category.ParentCategory = category;
+                newCategory.ParentCategory = parentCategory;
 
-                result = Category.Add();
+                result = newCategory.Add();
 
                 if (result.IsSuccess)
                 {

@@ -120,7 +120,7 @@ namespace Welririx.Core.Snippets
 		{
             // The form-bound snippet; the category loaded below is attached to it before it is
             // added.
-            Snippet Snippet = (Snippet)CompList.GetByID(m_snippetBind);
+            Snippet snippet = (Snippet)CompList.GetByID(m_snippetBind);
             Result result = Result.Success;
 
             Category category = (Category) NewComponent( m_CategoryMoniker );
@@ -131,9 +131,9 @@ namespace Welririx.Core.Snippets
 
             if ( result.IsSuccess )
             {
-                Snippet.Category = category;
+                snippet.Category = category;
 
-                result += Snippet.Add();
+                result += snippet.Add();
             
                 if (result.IsSuccess)
                 {

@@ -135,12 +135,12 @@ namespace Welririx.Core.Snippets
         public Result PopulateNodeChildren()
 		{
 			Result result = Result.Success;
-			SnippetTree oSnippetTree = new SnippetTree(m_snippetTreeID, new SnippetTree.AddPageCommand(AddCommand), new SnippetTree.CreateComponent(CreateComponent));							
+			SnippetTree snippetTree = new SnippetTree(m_snippetTreeID, new SnippetTree.AddPageCommand(AddCommand), new SnippetTree.CreateComponent(CreateComponent));							
 			TreeSelectionState selectionState = (TreeSelectionState)GetControlValue(m_snippetTreeID);				
 				
-			oSnippetTree.ShowContextMenu = false;				
-			oSnippetTree.ShowSnippets = false;
-			result += oSnippetTree.UpdateTree(selectionState);
+			snippetTree.ShowContextMenu = false;				
+			snippetTree.ShowSnippets = false;
+			result += snippetTree.UpdateTree(selectionState);
 			return result;
 		}
 
