@@ -22,9 +22,9 @@ namespace Welririx.Core.Snippets
 
         public delegate IComponent CreateComponent(string moniker);
 
-        private AddPageCommand m_page;
+        private AddPageCommand m_addPageCommand;
 
-        private CreateComponent m_component;
+        private CreateComponent m_createComponent;
 
         public string ProductFamily
         {
@@ -52,8 +52,8 @@ namespace Welririx.Core.Snippets
         public SnippetTree(string id, AddPageCommand page, CreateComponent component)
         {
             m_snippetTreeID = id;
-            m_page = page;
-            m_component = component;
+            m_addPageCommand = page;
+            m_createComponent = component;
         }
 
         /// <summary>
@@ -66,7 +66,7 @@ namespace Welririx.Core.Snippets
 
             m_productFamily = productFamily;
 
-            result += m_page.Invoke(new CmdResetNode(m_snippetTreeID, parentNodeID));
+            result += m_addPageCommand.Invoke(new CmdResetNode(m_snippetTreeID, parentNodeID));
             result += PopulateRootNode(parentNodeID);
 
             return result;
@@ -123,7 +123,7 @@ namespace Welririx.Core.Snippets
             Result result = Result.Success;
             string parentNodeID = state.ActionNodeId;
 
-            result += m_page.Invoke(new CmdResetNode(m_snippetTreeID, parentNodeID));
+            result += m_addPageCommand.Invoke(new CmdResetNode(m_snippetTreeID, parentNodeID));
             result += PopulateNodeChildren(state);
 
             return result;
@@ -166,14 +166,14 @@ namespace Welririx.Core.Snippets
                 TreeNodeWeb node = new TreeNodeWeb(string.Format("CategoryKey_{0}", category.CategoryKey), category.Name);
                 node.IconUrl = m_categoryIconUrl;
 
-                SnippetCollection snippets = m_component.Invoke("Welririx.Core.Snippets.SnippetCollection") as SnippetCollection;
-                CategoryCollection subcategories = m_component.Invoke("Welririx.Core.Snippets.CategoryCollection") as CategoryCollection;
+                SnippetCollection snippets = m_createComponent.Invoke("Welririx.Core.Snippets.SnippetCollection") as SnippetCollection;
+                CategoryCollection subcategories = m_createComponent.Invoke("Welririx.Core.Snippets.CategoryCollection") as CategoryCollection;
                 // Snippets and subcategories are loaded only to decide whether the node shows an
                 // expander; a failed load just hides it and does not fail the whole result.
                 subcategories.ParentCategory = category.CategoryKey;
-                Result snippetsResult = snippets.Load(category) + subcategories.Load();
+                Result childrenResult = snippets.Load(category) + subcategories.Load();
 
-                if (snippetsResult.IsSuccess)
+                if (childrenResult.IsSuccess)
                 {
                     node.MightHaveChildren = snippets.Count > 0 || subcategories.Count > 0;
                 }
@@ -183,11 +183,11 @@ namespace Welririx.Core.Snippets
                 }
 
                 node.ToolTip = category.Description;
-                result += m_page.Invoke(new CmdAddTreeNode(m_snippetTreeID, parentNodeID, node, false));
+                result += m_addPageCommand.Invoke(new CmdAddTreeNode(m_snippetTreeID, parentNodeID, node, false));
                 if (m_showContextMenu)
                 {
                     // The menu is attached by node id, so the node has to be added first.
-                    result += m_page.Invoke(new CmdAddTreeContextMenuCommands(m_snippetTreeID, node.NodeId, true, categoryContextMenuCommands));
+                    result += m_addPageCommand.Invoke(new CmdAddTreeContextMenuCommands(m_snippetTreeID, node.NodeId, true, categoryContextMenuCommands));
                 }
             }
 
@@ -205,10 +205,10 @@ namespace Welririx.Core.Snippets
             node.IconUrl = m_snippetIconUrl;
             node.MightHaveChildren = false;
             node.ToolTip = snippet.Description;
-            result += m_page.Invoke(new CmdAddTreeNode(m_snippetTreeID, parentNodeID, node, false));
+            result += m_addPageCommand.Invoke(new CmdAddTreeNode(m_snippetTreeID, parentNodeID, node, false));
             if (m_showContextMenu)
             {
-                result += m_page.Invoke(new CmdAddTreeContextMenuCommands(m_snippetTreeID, node.NodeId, true, snippetContextMenuCommands));
+                result += m_addPageCommand.Invoke(new CmdAddTreeContextMenuCommands(m_snippetTreeID, node.NodeId, true, snippetContextMenuCommands));
             }
 
             return result;
@@ -218,9 +218,9 @@ namespace Welririx.Core.Snippets
         {
             Result result = Result.Success;
 
-            Category category = m_component.Invoke("Welririx.Core.Snippets.Category") as Category;
-            SnippetCollection snippetCollection = m_component.Invoke("Welririx.Core.Snippets.SnippetCollection") as SnippetCollection;
-            CategoryCollection collection = m_component.Invoke("Welririx.Core.Snippets.CategoryCollection") as CategoryCollection;
+            Category category = m_createComponent.Invoke("Welririx.Core.Snippets.Category") as Category;
+            SnippetCollection snippetCollection = m_createComponent.Invoke("Welririx.Core.Snippets.SnippetCollection") as SnippetCollection;
+            CategoryCollection collection = m_createComponent.Invoke("Welririx.Core.Snippets.CategoryCollection") as CategoryCollection;
 
             category.CategoryKey = parentCategory;
             result = category.LoadByKey();
